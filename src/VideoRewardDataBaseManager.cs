@@ -4,7 +4,6 @@ using UnityEngine;
 using System.Xml;
 using System.Xml.Serialization;
 using System.IO;
-using UnityEngine.Networking;
 
 public class VideoRewardDataBaseManager : MonoBehaviour {
 

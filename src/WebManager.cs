@@ -4,7 +4,6 @@ using System.Xml;
 using System.Xml.Serialization;
 using System.IO;
 using UnityEngine;
-using UnityEngine.Networking;
 
 
 
