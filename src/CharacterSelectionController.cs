@@ -452,6 +452,8 @@ public class CharacterSelectionController : MonoBehaviour
 
     private void PurchaseSuccess6()
     {
+        Singleton<DataManager>.Instance.TotalCoin = Singleton<DataManager>.Instance.TotalCoin - 25;
+        textTotalCoin.text = Singleton<DataManager>.Instance.TotalCoin.ToString();
         Singleton<DataManager>.Instance.SetCharacter("Character5");
         guiCharacterList[5].isunlock = true;
         guiCharacterList[5].firstBuyButton.SetActive(false);

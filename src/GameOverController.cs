@@ -4,7 +4,7 @@ using TMPro;
 
 /// <summary>
 /// Results screen. On Start it fills the score texts, then asks AdsManager for a banner and a
-/// full-screen ad.
+/// full-screen ad, and DialogManager for its review prompt.
 /// </summary>
 public class GameOverController : MonoBehaviour {
 
@@ -27,6 +27,7 @@ public class GameOverController : MonoBehaviour {
 
 		Singleton<AdsManager>.Instance.DisplayBannerAds();
 		Singleton<AdsManager>.Instance.ShowFullScreenAds();
+		Singleton<DialogManager>.Instance.ShowDialogBoxOnGameOver();
 
 	}
 	

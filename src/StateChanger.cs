@@ -1,8 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// This picks the first state when the menu scene loads, then clears isFromGameOver so only the
-/// next load after game over is affected.
+/// This picks the first state when the scene loads, mainMenuState on a fresh start and
+/// FromGameOverState after a game over, then clears isFromGameOver so only the next load after
+/// game over is affected.
 /// </summary>
 public class StateChanger : MonoBehaviour {
 
@@ -16,11 +17,11 @@ public	GameManager.State FromGameOverState;
 
 		if(Singleton<DataManager>.Instance.isFromGameOver)
 		{
-			GameManager.Instance.ChangeState(mainMenuState);
+			GameManager.Instance.ChangeState(FromGameOverState);
 		}
 		else
 		{
-			GameManager.Instance.ChangeState(FromGameOverState);
+			GameManager.Instance.ChangeState(mainMenuState);
 		}
 		Singleton<DataManager>.Instance.isFromGameOver = false;
 	}
