@@ -117,7 +117,7 @@ namespace UnityEngine
                 if (m == null) continue;
                 received = true;
                 ParameterInfo[] ps = m.GetParameters();
-                m.Invoke(c, ps.Length == 0 ? null : new[] { Convert(value, ps[0].ParameterType) });
+                Engine.Invoke(m, c, ps.Length == 0 ? null : new[] { Convert(value, ps[0].ParameterType) });
             }
             if (!received && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver on " + name);
@@ -449,7 +449,14 @@ namespace UnityEngine
         static void Call(MonoBehaviour mb, string method)
         {
             MethodInfo m = FindMethod(mb.GetType(), method);
-            if (m != null && m.GetParameters().Length == 0) m.Invoke(mb, null);
+            if (m != null && m.GetParameters().Length == 0) Invoke(m, mb, null);
+        }
+
+        /// <summary>As in Unity, an exception in a script is logged and the frame goes on.</summary>
+        internal static void Invoke(MethodInfo method, object target, object[] args)
+        {
+            try { method.Invoke(target, args); }
+            catch (TargetInvocationException e) { Debug.LogError(e.InnerException); }
         }
 
         /// <summary>The method of that name on the type or a base type, public or not.</summary>
@@ -466,6 +473,11 @@ namespace UnityEngine
 
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
         {
+            if (!owner.gameObject.activeInHierarchy)
+            {
+                Debug.LogError("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
+                return null;
+            }
             Coroutine c = new Coroutine { owner = owner, routine = routine, methodName = methodName };
             coroutines.Add(c);
             Step(c);
@@ -474,8 +486,16 @@ namespace UnityEngine
 
         static void Step(Coroutine c)
         {
-            if (c.done || !c.routine.MoveNext()) c.done = true;
-            else c.waitFor = c.routine.Current;
+            try
+            {
+                if (c.done || !c.routine.MoveNext()) c.done = true;
+                else c.waitFor = c.routine.Current;
+            }
+            catch (Exception e)
+            {
+                Debug.LogError(e);
+                c.done = true;
+            }
         }
 
         static bool Ready(object waitFor)
