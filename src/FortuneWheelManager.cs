@@ -10,7 +10,7 @@ public class FortuneWheelManager : Singleton<FortuneWheelManager>
 
 	public void Init()
 	{
-		spinChanceText.text = "Spins : " + Singleton<DataManager>.Instance.SpinWheelChance;
+		spinChanceText.text = Singleton<DataManager>.Instance.SpinWheelChance.ToString();
 	}
 
 	public void vedioRewardWin()

@@ -288,13 +288,11 @@ namespace UnityEngine
     public class WWW
     {
         readonly int madeAt = Engine.frameCount;
-        public readonly string url;
         public byte[] bytes { get; }
         public string error { get; }
 
         public WWW(string url)
         {
-            this.url = url;
             string root = Environment.GetEnvironmentVariable("WWW_ROOT");
             string file = root == null ? null : Path.Combine(root, url.Substring(url.IndexOf("://", StringComparison.Ordinal) + 3));
             if (file != null && File.Exists(file)) bytes = File.ReadAllBytes(file);

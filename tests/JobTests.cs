@@ -139,9 +139,9 @@ public class JobTests
         Start();
         Do("Main_Menu_Screen.OnBonusButtonClick");
         Assert.True(Active("Bonus_Screen"));
-        Assert.Equal("Spins : 1", Text("Spin_Chance_Text"));
+        Assert.Equal("1", Text("Spin_Chance_Text"));
         Do("VedioRewardManager.DisplayUnityAds");
-        Assert.Equal("Spins : 2", Text("Spin_Chance_Text"));
+        Assert.Equal("2", Text("Spin_Chance_Text"));
         Assert.Equal(2, PlayerPrefs.GetInt("SpinWheelChance"));
     }
 
