@@ -71,7 +71,6 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal bool keepOnLoad;
         bool active = true;
-        bool _destroyed;
 
         public GameObject(string name)
         {
@@ -84,7 +83,6 @@ namespace UnityEngine
         public GameObject gameObject { get { return this; } }
         public bool activeSelf { get { return active; } }
         public bool activeInHierarchy { get { return active && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
-        internal override bool destroyed { get { return _destroyed; } set { _destroyed = value; } }
 
         public void SetActive(bool value)
         {
