@@ -96,9 +96,7 @@ public static class Scenes
 
         BuildGunSelection();
 
-        LoadingController loading = Add<LoadingController>("Loading_Screen", null, false);
-        loading.loadingBar = Add<Image>("Loading_Bar", loading.gameObject);
-        loading.progessText = Add<TextMeshProUGUI>("Progress_Text", loading.gameObject);
+        BuildLoadingScreen();
 
         Add<StoreController>("Store_Screen", null, false);
         Add<CoinStoreController>("Coin_Store_Screen", null, false);
@@ -184,9 +182,7 @@ public static class Scenes
         over.scoreText = Add<Text>("Score_Text", over.gameObject);
         over.highScoreText = Add<Text>("High_Score_Text", over.gameObject);
 
-        LoadingController loading = Add<LoadingController>("Loading_Screen", null, false);
-        loading.loadingBar = Add<Image>("Loading_Bar", loading.gameObject);
-        loading.progessText = Add<TextMeshProUGUI>("Progress_Text", loading.gameObject);
+        BuildLoadingScreen();
 
         Add<PlayerWeapons>("Player");
         AI cop = Add<AI>("Cop");
@@ -195,6 +191,13 @@ public static class Scenes
         StateChanger changer = Add<StateChanger>("StateChanger");
         changer.mainMenuState = GameManager.State.GAME_PLAY;
         changer.FromGameOverState = GameManager.State.GAME_PLAY;
+    }
+
+    static void BuildLoadingScreen()
+    {
+        LoadingController loading = Add<LoadingController>("Loading_Screen", null, false);
+        loading.loadingBar = Add<Image>("Loading_Bar", loading.gameObject);
+        loading.progessText = Add<TextMeshProUGUI>("Progress_Text", loading.gameObject);
     }
 
     static Tweener Tween(GameObject go)

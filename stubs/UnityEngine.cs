@@ -373,7 +373,7 @@ namespace UnityEngine
                 LoadScene(op.sceneName);
             }
             List<MonoBehaviour> live = Behaviours();
-            foreach (MonoBehaviour mb in live.Where(Running).ToList())
+            foreach (MonoBehaviour mb in live)
             {
                 if (mb.started || !Running(mb)) continue;
                 mb.started = true;
@@ -498,7 +498,6 @@ namespace UnityEngine
         {
             if (waitFor is WWW) return ((WWW)waitFor).isDone;
             if (waitFor is AsyncOperation) return ((AsyncOperation)waitFor).isDone;
-            if (waitFor is Coroutine) return ((Coroutine)waitFor).done;
             return true;
         }
     }
