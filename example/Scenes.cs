@@ -140,7 +140,7 @@ public static class Scenes
             if (i == 4)
             {
                 gun.isMystricDisableItem = true;
-                gun.MystryNguiSprite = Make("Gun5_Mystery", guns.panelButtonScreen);
+                gun.MystryNguiSprite = Make("Gun5_Mystery", guns.panelButtonScreen, false);
             }
             if (i == 5)
             {

@@ -98,6 +98,7 @@ public class CharacterSelectionController : MonoBehaviour
 
     public void OnGunSelectedButton(int selectedCharacterNumber)
     {
+        WeaponManger.Instance.SelectedWeapon = selectedCharacterNumber + 2;
         GameManager.Instance.ChangeState(GameManager.State.LOADING);
         Debug.Log("Hello button is Pressed" + currentCharacterNumber);
 
@@ -597,7 +598,10 @@ public class CharacterSelectionController : MonoBehaviour
                 }
             }
 
-            SetDirectMystryCharacter(CurrentItemData);
+            if (screenName != ScreenName.BUTTON_SCREEN)
+            {
+                SetDirectMystryCharacter(CurrentItemData);
+            }
             CurrentItemData++;
         }
         CurrentItemData = 1;

@@ -446,8 +446,9 @@ public class ORTimer : MonoBehaviour
         //Setup singleton.
         if (_instance != null && _instance != this)
         {
-            // This instance is a duplicate.
-            Destroy(gameObject);
+            // This instance is a duplicate. Only a copy of a timer kept across scenes goes; a timer
+            // made through Execute runs beside the primary one.
+            if (dontDestroyOnLoad) Destroy(gameObject);
         }
         else
         {
@@ -478,11 +479,13 @@ public class ORTimer : MonoBehaviour
             StartTimer(count);
         }
 
+        // Timers made through Execute have no ring.
+        if (TimerObject == null) return;
         //Time enabled check
         if (!ObjectiveManager.Instance.CurrentLevel.isTimeBase)
         {
             // Only the ring is hidden here; a timer already started keeps running and can still
-            // end the level. This needs ObjectiveManager.Instance and TimerObject to be set.
+            // end the level. This needs ObjectiveManager.Instance to be set.
             TimerObject.gameObject.SetActive(false);
 
         }
@@ -645,7 +648,7 @@ public class ORTimer : MonoBehaviour
         // Seconds are padded to two digits and minutes are not, so 125 shows as 2:05 and 600 as
         // 10:00.
         string niceTime = string.Empty + string.Format("{0:0}:{1:00}", iMinutes, iSeconds);
-        TimerText.text = niceTime;
+        if (TimerText != null) TimerText.text = niceTime;
     }
 
     void OnTimerPatternComplete()
@@ -656,8 +659,9 @@ public class ORTimer : MonoBehaviour
     void OnTimerComplete()
     {
         print("Timer complete");
-        // This runs on every completion, including timers made through Execute, so any completing
-        // timer ends the level.
+        // Only the primary timer ends the level; another timer made through Execute just tells its
+        // listeners.
+        if (_instance != this) return;
         ObjectiveManager.Instance.isTimeUp = true;
         ObjectiveManager.Instance.StartGameOver();
     }

@@ -111,6 +111,7 @@ public class SettingController : MonoBehaviour {
 		else
 		{
 			Debug.LogError("Data Manager Is Missing");
+			return;
 		}
 Debug.Log("isToggle ::::::::" +Singleton<DataManager>.Instance.isHelp);
 

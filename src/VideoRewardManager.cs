@@ -95,11 +95,12 @@ public class VideoRewardManager : Singleton<VideoRewardManager>
         {
             case ShowResult.Finished:
 
-                // IsForSaveMe is cleared after every result, so one save-me request covers a
-                // single ad.
+                // IsForSaveMe is cleared after every result and the callback once answered, so one
+                // save-me request covers a single ad.
                 if (IsForSaveMe)
                 {
                     callbackForSaveme(true);
+                    callbackForSaveme = null;
                     IsForSaveMe = false;
                 }
                 else
@@ -110,15 +111,17 @@ public class VideoRewardManager : Singleton<VideoRewardManager>
                 break;
             case ShowResult.Skipped:
                 IsForSaveMe = false;
-                // The stored callback gets false whenever one is set, even when IsForSaveMe is
-                // false.
+                // A pending callback gets false, even when IsForSaveMe is false, and is then
+                // cleared.
                 if (callbackForSaveme != null)
                     callbackForSaveme(false);
+                callbackForSaveme = null;
                 break;
             case ShowResult.Failed:
                 IsForSaveMe = false;
                 if (callbackForSaveme != null)
                     callbackForSaveme(false);
+                callbackForSaveme = null;
                 break;
 
         }

@@ -196,6 +196,10 @@ public class JobTests
         VedioRewardManager.Instance.DisplayUnityAdsForSaveMe(result => saved = result);
         Assert.True(saved);
         Assert.False(VedioRewardManager.Instance.IsForSaveMe);
+        saved = null;
+        Advertisement.NextResult = ShowResult.Skipped;
+        VedioRewardManager.Instance.DisplayUnityAds();
+        Assert.Null(saved);
     }
 
     [Fact]

@@ -96,6 +96,20 @@ public class ORTimerRules
     }
 
     [Fact]
+    public void AnExecuteTimerRunsBesideTheMissionTimer()
+    {
+        StartMission();
+        ORTimer mission = ORTimer.Instance;
+        listener = new GameObject("Listener").AddComponent<TimerListener>();
+        ORTimer.Execute(listener.gameObject, 1f, 1, "OnTimerComplete");
+        Engine.RunSeconds(2.5f);
+        Assert.True(listener.completed);
+        Assert.False(Logged("NullReferenceException"));
+        Assert.Same(mission, ORTimer.Instance);
+        Assert.Equal(GameManager.State.GAME_PLAY, GameManager.Instance.GetCurrentActiveState);
+    }
+
+    [Fact]
     public void ALevelWithoutTimeHidesTheRing()
     {
         Start();
@@ -162,6 +176,18 @@ public class ScreenRules
 
         Do("Character_Selection_Screen.SelectCharacter5");
         Assert.True(Active("Bonus_Screen"));
+    }
+
+    [Fact]
+    public void TheButtonScreenShowsOneGunAndItsBuyButtonPlaysIt()
+    {
+        Start(() => { PlayerPrefs.SetInt("Character2", 1); PlayerPrefs.SetInt("Character4", 1); });
+        Do("Main_Menu_Screen.OnPlayButtonClick", "Level_Selection_Screen.OnLevelSelectButon 0");
+        Assert.True(Active("Gun1") && !Active("Gun5"));
+        Do("Character_Selection_Screen.OnNextButtonClick", "Character_Selection_Screen.OnNextButtonClick",
+            "Character_Selection_Screen.OnItemBuyButtonClick");
+        Assert.Equal(4, WeaponManger.Instance.SelectedWeapon);
+        Assert.True(Active("Loading_Screen"));
     }
 
     [Fact]
