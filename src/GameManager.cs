@@ -31,11 +31,13 @@ public class GameManager : Singleton<GameManager>
 	public void GetAllNguiPanels()
 	{
 		panels.Clear();
-		foreach (GameObject panel in Resources.FindObjectsOfTypeAll<GameObject>())
+		GameObject[] all = Resources.FindObjectsOfTypeAll<GameObject>();
+		foreach (State state in Enum.GetValues(typeof(State)))
 		{
-			foreach (State state in Enum.GetValues(typeof(State)))
+			string name = PanelName(state);
+			foreach (GameObject panel in all)
 			{
-				if (panel.name == PanelName(state))
+				if (panel.name == name)
 				{
 					panels[state] = panel;
 				}
