@@ -57,7 +57,7 @@ public class ORTimerRules
     public void NormalAscendingShowsMinutesAndSeconds()
     {
         ORTimer timer = Execute(100, ORTimerMode.Normal, ORTimerOrder.Ascending);
-        timer.interval = 0.0625f;
+        timer.interval = Time.deltaTime;
         for (int frame = 0; frame < 100 && listener.ticks.Count < 65; frame++) Engine.RunFrames(1);
         Assert.Equal(Enumerable.Range(1, 65).Select(i => (float)i), listener.ticks);
         Assert.Equal("1:05", timer.TimerText.text);

@@ -5,11 +5,11 @@ using UnityEngine.Advertisements;
 using Xunit;
 using static Game;
 
-/// <summary>One test a job of shared/JOBS.md, played from the example's scenes.</summary>
-public class JobTests
+/// <summary>One test for each thing a player does, played from the example's scenes.</summary>
+public class PlayTests
 {
     [Fact]
-    public void Job01_StartUpFillsTheLoadingBarAndOpensTheMainMenu()
+    public void StartUpFillsTheLoadingBarAndOpensTheMainMenu()
     {
         Engine.Reset();
         PlayerPrefs.SetFloat("GameMusicVaue", 0f);
@@ -25,7 +25,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job02_MusicAndSoundButtonsStoreTheirValue()
+    public void MusicAndSoundButtonsStoreTheirValue()
     {
         Start();
         Do("Main_Menu_Screen.OnMusicOnButtonClick", "Main_Menu_Screen.OnSoundOnButtonClick");
@@ -37,7 +37,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job03_SettingsShowStoreAndApplyTheVolumes()
+    public void SettingsShowStoreAndApplyTheVolumes()
     {
         Start(() => PlayerPrefs.SetFloat("GameMusicVaue", 0.25f));
         Do("Main_Menu_Screen.OnSettingButtonClick");
@@ -52,7 +52,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job04_RemoveAdsWhenThePurchaseIsPaid()
+    public void RemoveAdsWhenThePurchaseIsPaid()
     {
         Start();
         Do("Main_Menu_Screen.OnRemoveAdsButtonClick");
@@ -66,7 +66,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job05_RestoreAppliesEarlierPurchasesAgain()
+    public void RestoreAppliesEarlierPurchasesAgain()
     {
         Start();
         Billing.AnswerPaid(true);
@@ -80,7 +80,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job06_LevelSelectionLocksAndSelects()
+    public void LevelSelectionLocksAndSelects()
     {
         Start();
         Do("Main_Menu_Screen.OnPlayButtonClick");
@@ -95,7 +95,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job07_GunSelectionPlaysAnOwnedGunAndSellsGunSixForCoins()
+    public void GunSelectionPlaysAnOwnedGunAndSellsGunSixForCoins()
     {
         Start(() => PlayerPrefs.SetInt("TotalCoin", 30));
         Do("Main_Menu_Screen.OnPlayButtonClick", "Level_Selection_Screen.OnLevelSelectButon 0");
@@ -110,7 +110,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job08_APaidGunIsUnlocked()
+    public void APaidGunIsUnlocked()
     {
         Start();
         Billing.AnswerPaid(true);
@@ -122,7 +122,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job09_LoadingLoadsTheSelectedLevel()
+    public void LoadingLoadsTheSelectedLevel()
     {
         Start();
         Do("Main_Menu_Screen.OnPlayButtonClick", "Level_Selection_Screen.OnLevelSelectButon 0",
@@ -134,7 +134,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job10_BonusWheelGetsASpinForAWatchedVideo()
+    public void BonusWheelGetsASpinForAWatchedVideo()
     {
         Start();
         Do("Main_Menu_Screen.OnBonusButtonClick");
@@ -146,7 +146,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job11_StoreAndOtherScreensOpenThroughGameManager()
+    public void StoreAndOtherScreensOpenThroughGameManager()
     {
         Start();
         Do("Main_Menu_Screen.OnStoreButtonClick");
@@ -162,10 +162,10 @@ public class JobTests
     }
 
     [Fact]
-    public void Job12_ServerDataIsLoadedAndTheCrossPromoButtonsWork()
+    public void ServerDataIsLoadedAndTheCrossPromoButtonsWork()
     {
         Start();
-        Assert.Equal(7, WebManager.Instance.CurrentGameData.GameID);
+        Assert.Equal(Scenes.GameID, WebManager.Instance.CurrentGameData.GameID);
         Assert.Equal(1, WebManager.Instance.CurrentGameData.Islive);
         Assert.Equal("Coins", VideoRewardDataBaseManager.Instance.videoRewardsInfo.VideoRewardList[1].Name);
         Assert.Equal("Example Racer", CrossPromotionManager.Instance.crossPromotionInfo.AdName);
@@ -176,7 +176,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job13_AdsShowWhileNotBought()
+    public void AdsShowWhileNotBought()
     {
         Start();
         Do("Main_Menu_Screen.OnSettingButtonClick", "Setting_Screen.OnBackButtonClick");
@@ -188,7 +188,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job14_SaveMeVideoAnswersItsCallback()
+    public void SaveMeVideoAnswersItsCallback()
     {
         Start();
         bool? saved = null;
@@ -203,7 +203,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job15_AReviewUnlocksGunTwo()
+    public void AReviewUnlocksGunTwo()
     {
         Start();
         Do("Main_Menu_Screen.OnPlayButtonClick", "Level_Selection_Screen.OnLevelSelectButon 0",
@@ -217,7 +217,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job16_MissionStartsPausesAndReloadsFromTheGameOverButton()
+    public void MissionStartsPausesAndReloadsFromTheGameOverButton()
     {
         StartMission(() => PlayerPrefs.SetFloat("GameSoundValue", 0.5f));
         Assert.Equal("Mission 1: hold the base until the time runs out", Text("Objective_Text"));
@@ -234,7 +234,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job17_MissionTimerCountsDownAndEndsTheLevel()
+    public void MissionTimerCountsDownAndEndsTheLevel()
     {
         StartMission();
         Do("wait 2");
@@ -245,7 +245,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job18_InMissionGunButtonsSelectOrBuy()
+    public void InMissionGunButtonsSelectOrBuy()
     {
         StartMission();
         Do("Game_Play_Screen.On_Buy_Character_Button_Click 2");
@@ -260,7 +260,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job19_GameOverShowsTheResultAndGoesBackToLevelSelection()
+    public void GameOverShowsTheResultAndGoesBackToLevelSelection()
     {
         StartMission();
         DataManager.Instance.score = 40;
@@ -277,7 +277,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job20_ObjectiveBannersAndPortalFadePlay()
+    public void ObjectiveBannersAndPortalFadePlay()
     {
         StartMission();
         Do("Game_Play_Screen.ShowObjectiveComplete Base_held", "Game_Play_Screen.DoPortalFade");
@@ -288,7 +288,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job21_StopShootingEventStopsTheCop()
+    public void StopShootingEventStopsTheCop()
     {
         StartMission();
         Do("Cop_Model.StopShooting");
