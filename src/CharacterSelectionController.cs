@@ -195,7 +195,7 @@ public class CharacterSelectionController : MonoBehaviour
         {
             if (guiCharacterList[num].isunlock || guiCharacterList[num].isFree)
             {
-                guiCharacterList[num].MystryNguiSprite.gameObject.SetActive(false);
+                guiCharacterList[num].MystryNguiSprite.SetActive(false);
                 guiCharacterList[num].charaterGameObject.SetActive(true);
                 return;
             }
@@ -205,7 +205,7 @@ public class CharacterSelectionController : MonoBehaviour
         {
             if (!guiCharacterList[num].isunlock || !guiCharacterList[num].isFree)
             {
-                guiCharacterList[num].MystryNguiSprite.gameObject.SetActive(true);
+                guiCharacterList[num].MystryNguiSprite.SetActive(true);
                 guiCharacterList[num].charaterGameObject.SetActive(false);
                 Debug.Log("mystry Disable ");
                 return;
@@ -585,16 +585,16 @@ public class CharacterSelectionController : MonoBehaviour
                 {
                     if (!item.isItemSelected)
                     {
-                        item.textItemInfo.text = string.Empty.ToString();
+                        item.textItemInfo.text = string.Empty;
                     }
                     else
                     {
-                        item.textItemInfo.text = string.Empty.ToString();
+                        item.textItemInfo.text = string.Empty;
                     }
                 }
                 else
                 {
-                    item.textItemInfo.text = string.Empty.ToString();
+                    item.textItemInfo.text = string.Empty;
                 }
             }
 

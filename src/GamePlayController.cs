@@ -40,7 +40,7 @@ public class GamePlayController : MonoBehaviour {
 
 		ObjectiveManager.Instance.GameStart();
 
-		playerWeapon = FindObjectOfType(typeof (PlayerWeapons)) as PlayerWeapons;
+		playerWeapon = FindObjectOfType<PlayerWeapons>();
 
 		// The stored sound and music values are applied again here so that changes made in the
 		// menus carry into play.

@@ -153,7 +153,7 @@ public class LevelController : MonoBehaviour {
 			if(!GuiLevel.isunlock && !GuiLevel.isFree)
 			{
 				
-				GuiLevel.levelInfo.text = ("Lock").ToString();
+				GuiLevel.levelInfo.text = "Lock";
 				if(GuiLevel.selectButton != null)
 				{
 					GuiLevel.selectButton.GetComponent<UnityEngine.UI.Button>().interactable = false;
@@ -164,7 +164,7 @@ public class LevelController : MonoBehaviour {
 			// when isunlock is false.
 			if(GuiLevel.isunlock || GuiLevel.iscomplete || GuiLevel.isFree)
 			{
-				GuiLevel.levelInfo.text = (string.Empty).ToString();
+				GuiLevel.levelInfo.text = string.Empty;
 				if(GuiLevel.selectButton != null)
 				{
 					GuiLevel.selectButton.GetComponent<UnityEngine.UI.Button>().interactable = true;

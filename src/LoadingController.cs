@@ -41,7 +41,7 @@ public class LoadingController : MonoBehaviour {
 
 	public void Init()
 	{
-		StartCoroutine(DisplayLoadingScreen(Singleton<DataManager>.Instance.SelectedLevel, new ProgressDelegate(OnLoadLevelProgressUpdate)));
+		StartCoroutine(DisplayLoadingScreen(Singleton<DataManager>.Instance.SelectedLevel, OnLoadLevelProgressUpdate));
 
 	}
 	
@@ -58,7 +58,7 @@ public class LoadingController : MonoBehaviour {
 	{
 		// Adding 0.1 offsets the bar. A progress of 0.9 displays as 100 %.
 		loadingBar.fillAmount = progress + .1f;
-		progessText.text = Mathf.Floor(loadingBar.fillAmount * 100).ToString() + " %".ToString();
+		progessText.text = Mathf.Floor(loadingBar.fillAmount * 100) + " %";
 	}
 
 

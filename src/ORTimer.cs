@@ -408,8 +408,7 @@ public class ORTimer : MonoBehaviour
     public static ORTimer CreateInstance(string name)
     {
         GameObject go = new GameObject(name);
-        ORTimer t = go.AddComponent<ORTimer>();
-        return t;
+        return go.AddComponent<ORTimer>();
     }
     #endregion
 
@@ -486,12 +485,12 @@ public class ORTimer : MonoBehaviour
         {
             // Only the ring is hidden here; a timer already started keeps running and can still
             // end the level. This needs ObjectiveManager.Instance to be set.
-            TimerObject.gameObject.SetActive(false);
+            TimerObject.SetActive(false);
 
         }
         else
         {
-            TimerObject.gameObject.SetActive(true);
+            TimerObject.SetActive(true);
         }
     }
     // Main Timer function.
@@ -647,7 +646,7 @@ public class ORTimer : MonoBehaviour
 
         // Seconds are padded to two digits and minutes are not, so 125 shows as 2:05 and 600 as
         // 10:00.
-        string niceTime = string.Empty + string.Format("{0:0}:{1:00}", iMinutes, iSeconds);
+        string niceTime = string.Format("{0:0}:{1:00}", iMinutes, iSeconds);
         if (TimerText != null) TimerText.text = niceTime;
     }
 

@@ -496,8 +496,8 @@ namespace UnityEngine
 
         static bool Ready(object waitFor)
         {
-            if (waitFor is WWW) return ((WWW)waitFor).isDone;
-            if (waitFor is AsyncOperation) return ((AsyncOperation)waitFor).isDone;
+            if (waitFor is WWW www) return www.isDone;
+            if (waitFor is AsyncOperation operation) return operation.isDone;
             return true;
         }
     }
