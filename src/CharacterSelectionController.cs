@@ -53,7 +53,7 @@ public class CharacterSelectionController : MonoBehaviour
 
 
 
-    private int CurrentItemData = 0;
+    private int CurrentItemIndex = 0;
     public GameObject panelSliderScreen;
     public GameObject panelOneScreen;
     public GameObject panelButtonScreen;
@@ -68,7 +68,7 @@ public class CharacterSelectionController : MonoBehaviour
     {
         currentCharacterNumber = 0;
         currentCharacterNumber = Singleton<DataManager>.Instance.SelectedItem;
-        CurrentItemData = 0;
+        CurrentItemIndex = 0;
         Singleton<DataManager>.Instance.SelectedItem = 0;
         Singleton<DataManager>.Instance.charaterSelection = gameObject;
         SetAllItemData();
@@ -286,12 +286,12 @@ public class CharacterSelectionController : MonoBehaviour
         {
             if (!item.isFree)
             {
-                Debug.Log("DataManager.Instance.GetCharacter" + Singleton<DataManager>.Instance.GetCharacter("Character" + CurrentItemData));
-                item.isunlock = Singleton<DataManager>.Instance.GetCharacter("Character" + CurrentItemData);
+                Debug.Log("DataManager.Instance.GetCharacter" + Singleton<DataManager>.Instance.GetCharacter("Character" + CurrentItemIndex));
+                item.isunlock = Singleton<DataManager>.Instance.GetCharacter("Character" + CurrentItemIndex);
             }
-            CurrentItemData++;
+            CurrentItemIndex++;
         }
-        CurrentItemData = 0;
+        CurrentItemIndex = 0;
     }
 
     private void SetMystryItem()
@@ -483,21 +483,21 @@ public class CharacterSelectionController : MonoBehaviour
         {
             if (!item.isFree)
             {
-                Debug.Log("DataManager.Instance.GetCharacter" + Singleton<DataManager>.Instance.GetCharacter("Character" + CurrentItemData));
-                item.isunlock = Singleton<DataManager>.Instance.GetCharacter("Character" + CurrentItemData);
+                Debug.Log("DataManager.Instance.GetCharacter" + Singleton<DataManager>.Instance.GetCharacter("Character" + CurrentItemIndex));
+                item.isunlock = Singleton<DataManager>.Instance.GetCharacter("Character" + CurrentItemIndex);
                 if (item.isMystricDisableItem)
                 {
                     if (screenName != ScreenName.BUTTON_SCREEN)
                     {
-                        SetMystryItemForCharacter(CurrentItemData);
+                        SetMystryItemForCharacter(CurrentItemIndex);
                     }
                 }
             }
             //Sets the First Select Character
-            if (CurrentItemData == Singleton<DataManager>.Instance.SelectedItem)
+            if (CurrentItemIndex == Singleton<DataManager>.Instance.SelectedItem)
             {
                 item.isItemSelected = true;
-                currentCharacterNumber = CurrentItemData;
+                currentCharacterNumber = CurrentItemIndex;
                 if (screenName == ScreenName.BUTTON_SCREEN)
                 {
                     if (item.isMystricDisableItem&&item.isunlock)
@@ -600,11 +600,11 @@ public class CharacterSelectionController : MonoBehaviour
 
             if (screenName != ScreenName.BUTTON_SCREEN)
             {
-                SetDirectMystryCharacter(CurrentItemData);
+                SetDirectMystryCharacter(CurrentItemIndex);
             }
-            CurrentItemData++;
+            CurrentItemIndex++;
         }
-        CurrentItemData = 1;
+        CurrentItemIndex = 1;
     }
 
     public void onSelectCharacterButtonClick(int currentNumber)
@@ -613,9 +613,9 @@ public class CharacterSelectionController : MonoBehaviour
 
     }
 
-    private void SelectCharacter(int itemNUm)
+    private void SelectCharacter(int itemNum)
     {
-        currentCharacterNumber = itemNUm;
+        currentCharacterNumber = itemNum;
     }
 
 

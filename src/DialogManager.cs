@@ -82,8 +82,8 @@ public class DialogManager : Singleton <DialogManager> {
 															                                 			                                      "Thanks",
 															                                 			                                      new string[] { "Close"},
 															                                 			                                      true, // Cancellable
-															                                 			                                      ( string buttondd ) => {
-															                                 																if(buttondd.Equals ("Close"))
+															                                 			                                      ( string thanksButton ) => {
+															                                 																if(thanksButton.Equals ("Close"))
 															                                 																{
 																// The flags are set only when Close is pressed on
 																// the thank-you box.
@@ -141,7 +141,7 @@ public class DialogManager : Singleton <DialogManager> {
 										                                      "Thanks",
 										                                      new string[] { "Close"},
 										                                      true, // Cancellable
-										                                      ( string buttondd ) => {
+										                                      ( string thanksButton ) => {
 							// Declining sets both flags whichever way the thank-you box is closed.
 							IsReviewPlaced = 1;
 							ReviewProcessCanceled = 1;

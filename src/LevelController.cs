@@ -101,7 +101,7 @@ public class LevelController : MonoBehaviour {
 
 	public List<GUILevel> guiLevelList = new List<GUILevel>(1);
 
-	int CurrentLevelData = 0;
+	int CurrentLevelIndex = 0;
 	void Start ()
 	{
 	
@@ -132,20 +132,20 @@ public class LevelController : MonoBehaviour {
 
 
 	/// <summary>
-	/// CurrentLevelData works as the loop index, so the list order must match the "Level" + index
+	/// CurrentLevelIndex works as the loop index, so the list order must match the "Level" + index
 	/// keys. It is reset to 0 afterward so the next call starts again.
 	/// </summary>
 	void SetLevelData()
 	{
 		foreach(GUILevel GuiLevel in guiLevelList)
 		{
-			Debug.Log("DataManager.Instance.GetCharacter" + Singleton<DataManager>.Instance.GetLevel("Level" + (CurrentLevelData)));
+			Debug.Log("DataManager.Instance.GetCharacter" + Singleton<DataManager>.Instance.GetLevel("Level" + (CurrentLevelIndex)));
 
 			if(!GuiLevel.isFree)
 			{
 				// Free levels keep their isunlock flag as it is. Only paid levels read their
 				// unlock state from DataManager.
-				GuiLevel.isunlock = Singleton<DataManager>.Instance.GetLevel("Level" + (CurrentLevelData));
+				GuiLevel.isunlock = Singleton<DataManager>.Instance.GetLevel("Level" + (CurrentLevelIndex));
 			}
 
 
@@ -171,13 +171,13 @@ public class LevelController : MonoBehaviour {
 				}
 			}
 
-			GuiLevel.levelName.text = guiLevelList[CurrentLevelData].LevelName;
-			GuiLevel.levelPriceText.text = "Price :- " + (guiLevelList[CurrentLevelData].levelPrice).ToString();
+			GuiLevel.levelName.text = guiLevelList[CurrentLevelIndex].LevelName;
+			GuiLevel.levelPriceText.text = "Price :- " + (guiLevelList[CurrentLevelIndex].levelPrice).ToString();
 
-			CurrentLevelData++;
+			CurrentLevelIndex++;
 
 		}
-		CurrentLevelData = 0;
+		CurrentLevelIndex = 0;
 
 
 	}
